@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Tags a shop carousel entry with the item type the buy button acts on.
+/// </summary>
+public class ShopItem : MonoBehaviour 
+{
+	public ShopItemType shopItemType;
+}
