@@ -1,4 +1,3 @@
-using GameCore;
 using UnityEngine;
 
 public class BackgroundController : MonoBehaviour
@@ -25,7 +24,7 @@ public class BackgroundController : MonoBehaviour
 	{
 		// Speed is read once at Start, so later GameSpeed changes do not affect background
 		// scrolling.
-		gameSpeed = Game.GameSpeed;
+		gameSpeed = GameCore.Game.GameSpeed;
 		counter = 1;
 		initialPosition_background1_1 = background1_1.transform.localPosition;
 		initialPosition_background1_2 = background1_2.transform.localPosition;

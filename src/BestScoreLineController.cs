@@ -1,5 +1,4 @@
 using System;
-using GameCore;
 using UnityEngine;
 
 public class BestScoreLineController : MonoBehaviour
@@ -16,7 +15,7 @@ public class BestScoreLineController : MonoBehaviour
 	{
 		// isAlreadyEntered makes the reward fire once per line, and no reward is given after game
 		// over.
-		if (collisionObject.gameObject.tag == "Player" && !isAlreadyEntered && !Game.IsGameOver)
+		if (collisionObject.gameObject.tag == "Player" && !isAlreadyEntered && !GameCore.Game.IsGameOver)
 		{
 			particle.SetActive(value: true);
 			SoundAndMusicController.PlaySFX(SFX.smw_1up);
@@ -27,7 +26,7 @@ public class BestScoreLineController : MonoBehaviour
 	private void FixedUpdate()
 	{
 		// Falls 2 units per second faster than GameSpeed and is destroyed once below y = -6.
-		base.transform.localPosition = new Vector2(base.transform.localPosition.x, base.transform.localPosition.y - (Game.GameSpeed + 2f) * Time.deltaTime);
+		base.transform.localPosition = new Vector2(base.transform.localPosition.x, base.transform.localPosition.y - (GameCore.Game.GameSpeed + 2f) * Time.deltaTime);
 		if (base.transform.localPosition.y <= -6f)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);

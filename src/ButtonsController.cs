@@ -1,6 +1,4 @@
 using UnityEngine;
-using Facebook;
-using GameCore;
 using ChartboostSDK;
 
 public class ButtonsController : MonoBehaviour {
@@ -20,11 +18,11 @@ public class ButtonsController : MonoBehaviour {
 		isAlreadyClicked = false;
 		// Unsubscribed in OnDisable so the static event stops calling into a disabled or destroyed
 		// menu.
-		Game.OnGameOverChanged += HandleOnGameOverChanged;
+		GameCore.Game.OnGameOverChanged += HandleOnGameOverChanged;
 	}
 
 	private void OnDisable() {
-		Game.OnGameOverChanged -= HandleOnGameOverChanged;
+		GameCore.Game.OnGameOverChanged -= HandleOnGameOverChanged;
 	}
 
 	/// <summary>
@@ -86,7 +84,7 @@ public class ButtonsController : MonoBehaviour {
 	private void PostScore () {
 		// The leaderboard opens only after the score post completes, so it includes the new best
 		// score.
-		GooglePlayGamesController.PostScoreToLeaderboard(Game.BestScore, OnShowLeaderboard);
+		GooglePlayGamesController.PostScoreToLeaderboard(GameCore.Game.BestScore, OnShowLeaderboard);
 	}
 	
 	private void OnShowLeaderboard () {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameCore;
 using UnityEngine;
 
 public class CostumeController : MonoBehaviour
@@ -18,12 +17,12 @@ public class CostumeController : MonoBehaviour
 	private void Start()
 	{
 		isAlreadyClicked = false;
-		gems = Game.Gems;
+		gems = GameCore.Game.Gems;
 		// gem is the shown, animated value and gems the target; both start equal so nothing
 		// animates on opening.
 		gem = gems;
-		UpdateDisplay(Game.Gems);
-		Game.OnGemsChanged += HandleOnGemsChanged;
+		UpdateDisplay(GameCore.Game.Gems);
+		GameCore.Game.OnGemsChanged += HandleOnGemsChanged;
 		StartCoroutine(DelayBlackHide());
 	}
 
@@ -35,7 +34,7 @@ public class CostumeController : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		Game.OnGemsChanged -= HandleOnGemsChanged;
+		GameCore.Game.OnGemsChanged -= HandleOnGemsChanged;
 	}
 
 	private void HandleOnGemsChanged(int gems)

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameCore;
 using UnityEngine;
 
 public class CostumeEquipBuyUseController : MonoBehaviour
@@ -87,7 +86,7 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 	private void UpdateBuyButtonDisplay()
 	{
 		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
-		if (!Game.IsCostumeUnlocked(component.costume))
+		if (!GameCore.Game.IsCostumeUnlocked(component.costume))
 		{
 			buyButton.SetActive(value: true);
 			buyButtonLabel.text = $"{component.gemCost}";
@@ -109,7 +108,7 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 		}
 		else
 		{
-			if (Game.IsCostumeUnlocked(component.costume))
+			if (GameCore.Game.IsCostumeUnlocked(component.costume))
 			{
 				useButton.SetActive(value: true);
 			}
@@ -134,7 +133,7 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 	public void OnUseCostume()
 	{
 		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
-		Game.CostumeEquipped = component.costume;
+		GameCore.Game.CostumeEquipped = component.costume;
 		UpdateDisplayEquipOrNotEquiped();
 		SoundAndMusicController.PlaySFX(SFX.use);
 	}
@@ -144,13 +143,13 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
 		// Gems are checked before spending, so a costume costing exactly the current gems can be
 		// bought, leaving zero.
-		if (Game.Gems >= component.gemCost)
+		if (GameCore.Game.Gems >= component.gemCost)
 		{
-			Game.ReduceGems(component.gemCost);
-			Game.UnlockCostume(component.costume);
+			GameCore.Game.ReduceGems(component.gemCost);
+			GameCore.Game.UnlockCostume(component.costume);
 			// Buying also equips, which raises OnCostumeChanged so items refresh isEquipped before
 			// the display update below reads it.
-			Game.CostumeEquipped = component.costume;
+			GameCore.Game.CostumeEquipped = component.costume;
 			UpdateBuyButtonDisplay();
 			UpdateDisplayEquipOrNotEquiped();
 			buyButtonParticle.SetActive(value: true);

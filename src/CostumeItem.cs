@@ -1,4 +1,3 @@
-using GameCore;
 using UnityEngine;
 
 public class CostumeItem : MonoBehaviour
@@ -25,8 +24,8 @@ public class CostumeItem : MonoBehaviour
 		lockIcon.SetActive(value: false);
 		// Every item subscribes so exactly one, the one matching the equipped costume, stays
 		// marked as equipped.
-		Game.OnCostumeChanged += HandleOnCostumeChanged;
-		UpdateCostumeItemStatus(Game.CostumeEquipped);
+		GameCore.Game.OnCostumeChanged += HandleOnCostumeChanged;
+		UpdateCostumeItemStatus(GameCore.Game.CostumeEquipped);
 	}
 
 	private void HandleOnCostumeChanged(Costume costumeEquipped)
@@ -36,7 +35,7 @@ public class CostumeItem : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		Game.OnCostumeChanged -= HandleOnCostumeChanged;
+		GameCore.Game.OnCostumeChanged -= HandleOnCostumeChanged;
 	}
 
 	private void UpdateCostumeItemStatus(Costume costumeEquipped)

@@ -1,4 +1,3 @@
-using GameCore;
 using UnityEngine;
 
 /// <summary>
@@ -21,12 +20,12 @@ public class GameplayMusicController : MonoBehaviour
    
     private void AddEventListener()
     {
-        Game.OnGameOverChanged += HandleOnGameOverChanged;
+        GameCore.Game.OnGameOverChanged += HandleOnGameOverChanged;
     }
 
     private void RemoveEventListener()
     {
-        Game.OnGameOverChanged -= HandleOnGameOverChanged;
+        GameCore.Game.OnGameOverChanged -= HandleOnGameOverChanged;
     }
 
     private void HandleOnGameOverChanged(bool isGameOver)

@@ -231,3 +231,14 @@ public class CostumeCollection
     public Costume costumeType;
     public GameObject costumeGameObject;
 }
+
+/// <summary>
+/// The hero's costumes, stored in PlayerPrefs by name and by number; white is the starting one.
+/// </summary>
+public enum Costume
+{
+    none,
+    white = 14,
+    megaman,
+    locked
+}

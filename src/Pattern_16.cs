@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_16 : MonoBehaviour
 {
@@ -10,7 +9,7 @@ public class Pattern_16 : MonoBehaviour
         // Moves toward y = -18 by at most GameSpeed units per second, so the group never passes
         // below the target.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -18f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // The removal check sits one unit above the stop point, so it is always reached before the
         // move stalls at -18.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_17 : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class Pattern_17 : MonoBehaviour
     {
         // Moves down toward y = -8 at GameSpeed units per second and never overshoots.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -8f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Triggers at -7, one unit before the stop point, so removal always happens.
         if(transform.localPosition.y<=-7f){

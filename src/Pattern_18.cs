@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_18 : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class Pattern_18 : MonoBehaviour
     {
         // Moves down toward y = -17 at GameSpeed units per second.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -17f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Removal fires at -16, one unit above the stop point, so it is always reached.
         if(transform.localPosition.y<=-16f){

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_19 : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class Pattern_19 : MonoBehaviour
     {
         // Moves down toward y = -14 at GameSpeed units per second.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -14f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Removal fires at -13, before the move stalls at -14.
         if(transform.localPosition.y<=-13f){

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 /// <summary>
 /// Scrolls the group down at GameSpeed and removes it once it passes y = -8.5.
@@ -18,7 +17,7 @@ public class Pattern_2 : MonoBehaviour
     {
         // The target is y = -10, below the removal line, so the line is always crossed.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -10f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // The gap here is 1.5 units rather than the 1 unit used by most groups.
         if(transform.localPosition.y<=-8.5f){

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_22 : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class Pattern_22 : MonoBehaviour
     {
         // Moves down toward y = -13 at GameSpeed units per second.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -13f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Removal fires at -12, one unit before the stop point.
         if(transform.localPosition.y<=-12f){

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameCore;
 using UnityEngine;
 
 public class Pattern_26 : MonoBehaviour
@@ -9,7 +8,7 @@ public class Pattern_26 : MonoBehaviour
 	{
 		// Moves toward y = -12 and is destroyed at -11, one unit before the target, so removal
 		// always happens.
-		base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, new Vector3(base.transform.localPosition.x, -12f, base.transform.localPosition.z), Game.GameSpeed * Time.deltaTime);
+		base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, new Vector3(base.transform.localPosition.x, -12f, base.transform.localPosition.z), GameCore.Game.GameSpeed * Time.deltaTime);
 		if (base.transform.localPosition.y <= -11f)
 		{
 			SelfDestruct();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameCore;
 
 public class Pattern_4 : MonoBehaviour
 {
@@ -15,7 +14,7 @@ public class Pattern_4 : MonoBehaviour
     {
         // Moves down toward y = -10 at GameSpeed units per second.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -10f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Removal fires at -9, one unit before the stop point.
         if(transform.localPosition.y<=-9f){

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using GameCore;
 
 /// <summary>
 /// Two rectangles open and close like a door while the whole group scrolls down.
@@ -64,7 +63,7 @@ public class Pattern_6 : MonoBehaviour
     {
         // Moves down toward y = -8.5 at GameSpeed units per second.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(transform.localPosition.x, -8.5f, transform.localPosition.z),
-                                                        Game.GameSpeed*Time.deltaTime);
+                                                        GameCore.Game.GameSpeed*Time.deltaTime);
         
         // Removal fires at -7.5, one unit before the stop point.
         if(transform.localPosition.y<=-7.5f){

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameCore;
 using UnityEngine;
 
 public class Pattern_9 : MonoBehaviour
@@ -9,7 +8,7 @@ public class Pattern_9 : MonoBehaviour
 	{
 		// The pattern moves toward y = -18 at GameSpeed units per second, but is destroyed at -17,
 		// so it never stalls at the target.
-		base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, new Vector3(base.transform.localPosition.x, -18f, base.transform.localPosition.z), Game.GameSpeed * Time.deltaTime);
+		base.transform.localPosition = Vector3.MoveTowards(base.transform.localPosition, new Vector3(base.transform.localPosition.x, -18f, base.transform.localPosition.z), GameCore.Game.GameSpeed * Time.deltaTime);
 		if (base.transform.localPosition.y <= -17f)
 		{
 			SelfDestruct();

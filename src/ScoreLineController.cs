@@ -1,5 +1,4 @@
 using System;
-using GameCore;
 using UnityEngine;
 
 public class ScoreLineController : MonoBehaviour
@@ -66,7 +65,7 @@ public class ScoreLineController : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D collisionObject)
 	{
-		if (collisionObject.gameObject.tag == "Player" && !isAlreadyEntered && !Game.IsGameOver)
+		if (collisionObject.gameObject.tag == "Player" && !isAlreadyEntered && !GameCore.Game.IsGameOver)
 		{
 			// Range with int bounds excludes the upper one, so num is 1 to 4 and 4 falls to
 			// default, giving blue two chances in four.
@@ -94,7 +93,7 @@ public class ScoreLineController : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		base.transform.localPosition = new Vector2(base.transform.localPosition.x, base.transform.localPosition.y - (Game.GameSpeed + 2f) * Time.deltaTime);
+		base.transform.localPosition = new Vector2(base.transform.localPosition.x, base.transform.localPosition.y - (GameCore.Game.GameSpeed + 2f) * Time.deltaTime);
 		if (base.transform.localPosition.y <= -6f)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);

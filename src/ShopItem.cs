@@ -7,3 +7,12 @@ public class ShopItem : MonoBehaviour
 {
 	public ShopItemType shopItemType;
 }
+
+public enum ShopItemType
+{
+	noads,
+	unlock_all_costumes,
+	smallPack,
+	mediumPack,
+	largePack
+}

@@ -231,3 +231,27 @@ public class SoundAndMusicController : MonoBehaviour {
 	}
 
 }
+
+public enum SFX {
+    buttonClick,
+    eightbitExplosion,
+    smw_pipe,
+    smw_message_block,
+    smw_1up,
+    smw_yoshi_tongue,
+    warning,
+    smw_coin,
+    fire_laser,
+    charge_laser,
+    buy_click,
+    gem_collect,
+    error_buy,
+    use,
+    firework,
+    newrecord
+}
+
+public enum BGM {
+    rollinat5,
+    pamgaea
+}

@@ -67,3 +67,9 @@ public class SquareLeftRightMover : MonoBehaviour
         transform.DOLocalMoveX(RightPos, speed).SetEase(Ease.Linear).OnComplete(MoveLeft).SetDelay(delay+0.12f);
     }
 }
+
+public enum DirectionX
+{
+    Left,
+    Right
+}
