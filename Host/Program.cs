@@ -22,10 +22,14 @@ public static class Program
         while ((line = Console.ReadLine()) != null && Execute(line)) { }
     }
 
-    /// <summary>A scene after Main starts with Main's game loaded first, as the player comes to it.</summary>
+    /// <summary>A scene after Main starts once Main has run a frame, as the player comes to it.</summary>
     public static void Start(string scene)
     {
-        if (scene != "Preloader" && scene != "Main") Engine.Load("Main");
+        if (scene != "Preloader" && scene != "Main")
+        {
+            Engine.Load("Main");
+            Engine.Step();
+        }
         Engine.Load(scene);
     }
 
