@@ -176,14 +176,15 @@ public class JobTests : Play
         Assert.Equal(4, Application.loadedLevel);
         Do("wait 1.5", "click CreditsTapController OnTapContinueClick", "wait 2.1");
         Assert.Equal(1, Application.loadedLevel);
-        Do("click ButtonsController OnCostumeClick", "wait 2.1");
-        Assert.Equal(2, Application.loadedLevel);
-        Do("click CostumeController OnBackClick", "wait 2.1");
-        Assert.Equal(1, Application.loadedLevel);
-        Do("click ButtonsController OnShopClick", "wait 2.1");
-        Assert.Equal(3, Application.loadedLevel);
-        Do("click ShopController OnBackClick", "wait 2.1");
-        Assert.Equal(1, Application.loadedLevel);
+        foreach ((string click, int level) in new[]
+        {
+            ("ButtonsController OnCostumeClick", 2), ("CostumeController OnBackClick", 1),
+            ("ButtonsController OnShopClick", 3), ("ShopController OnBackClick", 1),
+        })
+        {
+            Do("click " + click, "wait 2.1");
+            Assert.Equal(level, Application.loadedLevel);
+        }
     }
 
     [Fact]
@@ -230,12 +231,11 @@ public class JobTests : Play
         Assert.True(Game.IsCostumeUnlocked(Costume.locked));
         Assert.Equal("shopItem5_sold", GameObject.FindObjectsOfType<NoAdsController>().Single().GetComponent<UISprite>().spriteName);
         Assert.Equal("shopItem4_sold", GameObject.FindObjectsOfType<UnlockAllCostumesController>().Single().GetComponent<UISprite>().spriteName);
-        Do("center smallPack", "click ShopItemController OnClick");
-        Assert.Equal(200, Game.Gems);
-        Do("center mediumPack", "click ShopItemController OnClick");
-        Assert.Equal(1200, Game.Gems);
-        Do("center largePack", "click ShopItemController OnClick");
-        Assert.Equal(4200, Game.Gems);
+        foreach ((string pack, int gems) in new[] { ("smallPack", 200), ("mediumPack", 1200), ("largePack", 4200) })
+        {
+            Do("center " + pack, "click ShopItemController OnClick");
+            Assert.Equal(gems, Game.Gems);
+        }
         Do("wait 4");
         Assert.Equal("+4200", One<ShopController>().gemLabel.text);
     }
