@@ -16,6 +16,7 @@ namespace GooglePlayGames
         public static void Activate()
         {
             if (!(Social.Active is PlayGamesPlatform)) Social.Active = new PlayGamesPlatform();
+            ((PlayGamesPlatform)Social.Active).Say("activated");
         }
 
         public override void Authenticate(System.Action<bool> callback)
@@ -25,7 +26,11 @@ namespace GooglePlayGames
             callback(true);
         }
 
-        public void SetDefaultLeaderboardForUI(string leaderboardId) { defaultLeaderboard = leaderboardId; }
+        public void SetDefaultLeaderboardForUI(string leaderboardId)
+        {
+            defaultLeaderboard = leaderboardId;
+            Say("default leaderboard " + leaderboardId);
+        }
 
         public void ShowLeaderboardUI(string leaderboardId)
         {
