@@ -83,7 +83,7 @@ namespace UnityEngine
             Time.time = (float)Clock;
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour m in live) Begin(m);
-            foreach (MonoBehaviour m in Live()) if (Runs(m)) Send(m, "FixedUpdate");
+            foreach (MonoBehaviour m in live) if (Runs(m)) Send(m, "FixedUpdate");
             Physics2D.Step(objects);
             foreach (MonoBehaviour m in live)
             {
@@ -214,8 +214,7 @@ namespace UnityEngine
 
         internal static IEnumerable<Component> Find(Type type)
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .Where(c => type.IsInstanceOfType(c)).ToList();
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(type.IsInstanceOfType);
         }
 
         internal static void KeepOnLoad(Object target)
