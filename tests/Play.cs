@@ -17,9 +17,8 @@ public abstract class Play : IDisposable
 
     protected Play()
     {
-        Engine.Reset();
-        PlayerPrefs.DeleteAll();
         Relaunch();
+        PlayerPrefs.DeleteAll();
         Console.SetOut(output);
     }
 
