@@ -88,14 +88,14 @@ public static class Scenes
         score.scoreLabel.text = "0";
         score.scoreLineHolderPrefab = ScoreLine();
         score.bestScoreLineHolderPrefab = Line(Make("BestScoreLine").AddComponent<BestScoreLineController>());
-        score.backgroundToScore = Make("BackgroundToScore", null, HeroY);
-        Fill(score);
 
         var background = Make("Background").AddComponent<BackgroundController>();
         background.gameScoreController = score;
         Fill(background);
         background.background1_1.transform.localPosition = new Vector3(0f, 12.8f);
         background.background2_2.transform.localPosition = new Vector3(0f, 15.3f);
+        score.backgroundToScore = background.background2_2;
+        Fill(score);
 
         var patterns = Make("Patterns").AddComponent<PatternController>();
         for (int n = 1; n <= 37; n++) typeof(PatternController).GetField("pattern" + n + "Prefab").SetValue(patterns, Pattern(n));

@@ -50,18 +50,21 @@ public class JobTests : Play
     public void RaisingTheHeroScoresAndPassingAScoreLineRewards()
     {
         Program.Start("Main");
-        Do("wait 0.1");
-        Game.Score = 338;
-        StartRound();
-        Assert.Equal("360", One<GameScoreController>().scoreLabel.text);
-        ScoreLineController line = One<ScoreLineController>();
-        Assert.Equal(400f, line.score);
-        Assert.InRange(line.transform.position.y, 10.5f, 11.5f);
-        Assert.Equal(new[] { "font_4", "font_0", "font_0" }, line.chars.Take(3).Select(c => c.spriteName));
-        Do("wait 2.5");
-        Assert.True(line.isAlreadyEntered);
+        StartRound(500);
+        ScoreLineController line = null;
+        for (int i = 0; i < 200 && line == null; i++)
+        {
+            Do("wait 0.05");
+            line = One<ScoreLineController>();
+        }
+        Assert.Equal(100f, line.score);
+        for (int i = 0; i < 100 && !line.isAlreadyEntered; i++) Do("wait 0.05");
+        Assert.Equal(new[] { "font_1", "font_0", "font_0" }, line.chars.Take(3).Select(c => c.spriteName));
+        Assert.True(int.Parse(One<GameScoreController>().scoreLabel.text) > 100);
         Assert.True(line.particle_blue.activeSelf || line.particle_green.activeSelf || line.particle_bluepurple.activeSelf);
         Assert.Contains("speaker: play smw_message_block", Out);
+        Assert.DoesNotContain("ACHIEVEMENT_ID_SCORE_400", Out);
+        Do("wait 25");
         Assert.Contains("social: progress ACHIEVEMENT_ID_SCORE_400 100", Out);
         Assert.DoesNotContain("ACHIEVEMENT_ID_SCORE_800", Out);
     }
@@ -96,8 +99,8 @@ public class JobTests : Play
         Assert.All(One<HeroView>().costume, c => Assert.False(c.costumeGameObject.activeSelf));
         Do("wait 1.2");
         EndScoreController end = One<EndScoreController>();
-        Assert.Equal("22", end.ScoreLabel.text);
-        Assert.Equal(22, PlayerPrefs.GetInt("BestScore"));
+        Assert.Equal("25", end.ScoreLabel.text);
+        Assert.Equal(25, PlayerPrefs.GetInt("BestScore"));
         Assert.True(end.newRecord.activeSelf);
         Assert.Contains("speaker: play newrecord", Out);
     }

@@ -84,20 +84,33 @@ public class RuleTests : Play
         Program.Start("Main");
         StartRound();
         GameScoreController score = One<GameScoreController>();
-        Assert.Equal("22", score.scoreLabel.text);
+        Transform hero = One<HeroView>().transform, marker = score.backgroundToScore.transform;
+        Assert.True(marker.position.y > hero.position.y);
         Assert.Equal(0, Game.Score);
-        for (int i = 0; i < 100 && score.isAlreadyCrossedAbove; i++) Do("wait 0.05");
-        Assert.False(score.isAlreadyCrossedAbove);
 
-        Do("touch 0 moved 360 20", "wait 0.05");
-        Assert.Equal(22, Game.Score);
-        Assert.Equal("22", score.scoreLabel.text);
-        Do("touch 0 moved 360 200", "wait 0.05");
-        Assert.Equal(22, Game.Score);
-        Assert.Equal("31", score.scoreLabel.text);
-        Do("touch 0 moved 360 700", "wait 0.05");
-        Assert.Equal(31, Game.Score);
-        Assert.Equal("53", score.scoreLabel.text);
+        int below = LabelBeforeBanking(score);
+        Assert.True(marker.position.y < hero.position.y);
+        Assert.True(below > 0);
+        Assert.Equal(below, Game.Score);
+
+        int above = LabelBeforeBanking(score);
+        Assert.True(marker.position.y > hero.position.y);
+        Assert.True(above > below);
+        Assert.Equal(above, Game.Score);
+        Assert.Equal(above.ToString(), score.scoreLabel.text);
+    }
+
+    /// <summary>Runs frames until Score changes; what the label showed the frame before.</summary>
+    static int LabelBeforeBanking(GameScoreController score)
+    {
+        int before = Game.Score;
+        string shown = score.scoreLabel.text;
+        for (int i = 0; i < 1200 && Game.Score == before; i++)
+        {
+            shown = score.scoreLabel.text;
+            Engine.Step();
+        }
+        return int.Parse(shown);
     }
 
     [Fact]
