@@ -129,26 +129,39 @@ public static class Scenes
     /// <summary>The obstacle scripts that no Pattern_N holds, each in a pattern without a class.</summary>
     static readonly Dictionary<int, Type> obstacles = new Dictionary<int, Type>
     {
-        { 7, typeof(Pattern_7_Handler) }, { 9, typeof(Pattern_9_Handler) }, { 13, typeof(LazerHolder) },
+        { 7, typeof(Pattern_7_Handler) }, { 9, typeof(Pattern_9_Handler) },
         { 15, typeof(Pattern_15Controller) }, { 8, typeof(SquareRotator) }, { 10, typeof(SquareLeftRightMover) },
         { 11, typeof(RotateAround) }, { 14, typeof(RotateHalf) }, { 20, typeof(RotateCross) },
         { 21, typeof(RectangleWobble) }, { 23, typeof(ExpandingSquare) }, { 24, typeof(ExpandingSquareSlowLarge) },
         { 25, typeof(SquareHeartBeat) }, { 28, typeof(Poping) },
     };
 
+    /// <summary>
+    /// The patterns placed in view, with pattern 13's lifecycle: they summon the next group on a
+    /// timer and leave upwards once their laser has fired.
+    /// </summary>
+    static readonly int[] inView = { 13, 14, 27, 28 };
+
     static GameObject Pattern(int n)
     {
         GameObject root = Make("Pattern" + n);
         root.AddComponent<PatternOnce>().patternNumber = n;
-        Fill(root.AddComponent(typeof(GameCore).Assembly.GetType("Pattern_" + n) ?? typeof(Pattern_15)));
+        Type own = typeof(GameCore).Assembly.GetType("Pattern_" + n);
+        if (own != null) Fill(root.AddComponent(own));
+        if (inView.Contains(n))
+        {
+            var lazer = Make("LazerHolder", root.transform).AddComponent<LazerHolder>();
+            lazer.pattern_13 = root.GetComponent<Pattern_13>() ?? root.AddComponent<Pattern_13>();
+            Fill(lazer, "laser", "laserCollider");
+        }
+        else if (own == null) root.AddComponent<Pattern_15>();
         if (obstacles.TryGetValue(n, out Type type))
         {
             Component obstacle = Make("Obstacle", root.transform).AddComponent(type);
-            if (obstacle is LazerHolder lazer) lazer.pattern_13 = root.GetComponent<Pattern_13>();
             if (obstacle is RotateAround around) around.radius = around.speed = 2f;
             if (obstacle is RotateHalf half) half.radius = half.speed = 2f;
             if (obstacle is RectangleWobble wobble) wobble.speed = 1f;
-            Fill(obstacle, "laser", "laserCollider");
+            Fill(obstacle);
         }
         return Engine.MakeAsset(root);
     }

@@ -79,6 +79,22 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void AGroupPlacedInViewSummonsTheNextOnATimerThenLeaves()
+    {
+        Program.Start("Main");
+        Do("wait 0.1");
+        var group = (GameObject)Object.Instantiate(One<PatternController>().pattern27Prefab);
+        PatternController.PatternsSummoned.Add(group);
+        Do("wait 3.9");
+        Assert.Single(PatternController.PatternsSummoned);
+        Do("wait 0.2");
+        Assert.Equal(2, PatternController.PatternsSummoned.Count);
+        for (int i = 0; i < 100 && group != null; i++) Do("wait 0.1");
+        Assert.True(group == null);
+        Assert.DoesNotContain(PatternController.PatternsSummoned, p => ReferenceEquals(p, group));
+    }
+
+    [Fact]
     public void ScoreBanksHeightAboveOnGoingBelowAndHeightBelowOnRisingAbove()
     {
         Program.Start("Main");
