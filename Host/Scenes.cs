@@ -185,7 +185,8 @@ public static class Scenes
     static void Costumes()
     {
         Cameras();
-        Fill(Make("Costumes").AddComponent<CostumeController>());
+        var costumes = Make("Costumes").AddComponent<CostumeController>();
+        Fill(costumes);
         GameObject carousel = Make("Carousel");
         var center = carousel.AddComponent<UICenterOnChild>();
         var items = new List<CostumeItem>();
@@ -194,12 +195,13 @@ public static class Scenes
             var item = Make(look.costumeType.ToString(), carousel.transform).AddComponent<CostumeItem>();
             item.costume = look.costumeType;
             item.gemCost = look.costumeType == Costume.white ? 0 : 100 * items.Count;
-            Fill(item);
+            Fill(item, "spiralIcon");
             items.Add(item);
         }
         var equip = carousel.AddComponent<CostumeEquipBuyUseController>();
         equip.centerOnChild = center;
         equip.particles = items.Select(i => i.particle).ToArray();
+        equip.gemLabel = costumes.gemLabel;
         Fill(equip, Make("CostumeButtons").transform);
         Make("FadeRemover").AddComponent<ScreenFadeRemover>();
     }

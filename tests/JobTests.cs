@@ -196,7 +196,9 @@ public class JobTests : Play
         Program.Start("Costumes");
         Game.AddGems(150);
         CostumeEquipBuyUseController shop = One<CostumeEquipBuyUseController>();
-        Do("wait 1.1", "center megaman");
+        Do("wait 1.1");
+        Assert.DoesNotContain(Object.FindObjectsOfType<CostumeItem>(), i => !i.isEquipped && i.spiralIcon.activeSelf);
+        Do("center megaman");
         Assert.Equal("Mega Boy", shop.costumeNameLabel.text);
         Assert.Equal(new Color32(112, 202, 255, 255), (Color32)shop.costumeNameLabel.color);
         Assert.Equal("100", shop.buyButtonLabel.text);
@@ -206,8 +208,9 @@ public class JobTests : Play
         Assert.True(Game.IsCostumeUnlocked(Costume.megaman));
         Assert.Equal(Costume.megaman, Game.CostumeEquipped);
         Assert.True(shop.equippedIcon.activeSelf);
-        Do("center locked", "click CostumeEquipBuyUseController OnBuyCostume");
+        Do("center locked", "click CostumeEquipBuyUseController OnBuyCostume", "wait 0.05");
         Assert.Contains("speaker: play error_buy", Out);
+        Assert.NotEqual(Vector3.one, One<CostumeController>().gemLabel.transform.localScale);
         Assert.Equal(50, Game.Gems);
         Assert.False(Game.IsCostumeUnlocked(Costume.locked));
         Do("center white", "click CostumeEquipBuyUseController OnUseCostume");
