@@ -96,13 +96,14 @@ public static class Program
         Engine.Send(target, method);
     }
 
-    /// <summary>Each active object by its path, with its world position and what it shows.</summary>
+    /// <summary>Each active object by its path, with its world position, its scale where it is not one, and what it shows.</summary>
     static void Show()
     {
         Console.WriteLine("time {0:F2} s, scene {1}", Time.time, Application.loadedLevel);
         foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             var shown = new List<string> { Path(t), t.position.ToString() };
+            if (t.localScale != Vector3.one) shown.Add("scale " + t.localScale);
             var label = t.GetComponent<UILabel>();
             if (label != null) shown.Add("label \"" + label.text + "\" " + label.color);
             var sprite = t.GetComponent<UISprite>();
