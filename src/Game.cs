@@ -38,6 +38,7 @@ public class Game : IGame {
         if (PlayerPrefs.GetInt("HasData") != 1) {
             Debug.Log("CREATING NEW DATA!");
             PlayerPrefs.SetInt("Costume", 14);
+            costume = Costume.white;
             // Reads GameCore.Hero, which requires GameCore's instance to be assigned before this
             // constructor runs.
             foreach (CostumeCollection costume in GameCore.Hero.costume) {

@@ -32,6 +32,12 @@ public class RuleTests : Play
         Game.SetSpecialOfferAlreadyBought(3);
         Assert.False(Game.IsSpecialOfferAlreadyBought(3));
         Assert.Equal(0, PlayerPrefs.GetInt("SO1Bought"));
+
+        PlayerPrefs.DeleteAll();
+        IGame fresh = new Game();
+        fresh.AddGems(1);
+        Assert.Equal(Costume.white, fresh.CostumeEquipped);
+        Assert.Equal(14, PlayerPrefs.GetInt("Costume"));
     }
 
     static readonly int[] tier1 = { 1, 12, 13, 10, 6, 4, 2, 35 };
