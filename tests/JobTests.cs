@@ -274,11 +274,18 @@ public class JobTests : Play
             Engine.Load("Shop");
             Do("wait 0.1");
         } while (!Offered(One<SpecialOfferController>()));
-        bool first = One<SpecialOfferController>().SpecialOffer1.activeSelf;
+        Assert.True(One<SpecialOfferController>().SpecialOffer1.activeSelf);
         Do("click SpecialOfferController OnGetItNow");
         Assert.True(Game.IsAdsRemoved());
-        Assert.True(Game.IsSpecialOfferAlreadyBought(first ? 1 : 2));
+        Assert.True(Game.IsSpecialOfferAlreadyBought(1));
         Assert.Equal(1, Game.IsSpecialOfferAlreadyShown);
+        for (int visit = 0; visit < 20; visit++)
+        {
+            PlayerPrefs.SetInt("IsSpecialOfferShown", 0);
+            Engine.Load("Shop");
+            Do("wait 0.1");
+            Assert.False(One<SpecialOfferController>().SpecialOffer1.activeSelf);
+        }
     }
 
     static bool Offered(SpecialOfferController offers)

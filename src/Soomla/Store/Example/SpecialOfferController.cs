@@ -38,7 +38,7 @@ namespace Soomla.Store.Example {
 			    {
 				    Debug.Log("IsSpecialOfferAlreadyBought 1: " + GameCore.Game.IsSpecialOfferAlreadyBought(1));
 
-				    if(GameCore.Game.IsSpecialOfferAlreadyBought(1))
+				    if(!GameCore.Game.IsSpecialOfferAlreadyBought(1))
 				    {
 						SpecialOffer1.gameObject.SetActive(true);
 				    }
