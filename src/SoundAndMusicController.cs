@@ -60,12 +60,12 @@ public class SoundAndMusicController : MonoBehaviour {
             DontDestroyOnLoad(this);
             instance = this;
         }
-        // Whichever controller the search returns second is destroyed along with its whole
-        // GameObject.
+        // Of the two controllers the search returns, the one that is not the instance is destroyed
+        // along with its whole GameObject.
         var selves = FindObjectsOfType<SoundAndMusicController>();
         if (selves.Length > 1)
         {
-            Destroy(selves[1].gameObject);
+            Destroy(selves[selves[1] == instance ? 0 : 1].gameObject);
         }
     }
 	// Use this for initialization
