@@ -47,16 +47,15 @@ public class Pattern_6 : MonoBehaviour
     }
 
     void TweenOpen(){
-        // DOMoveX moves in world X to a value computed in local space, so this only matches while
-        // the parent's X offset is 0. Only the left tween chains the next step, and the right one
-        // uses the same timing to stay in step.
-        leftRectangle.transform.DOMoveX(leftOpenPos.x, 0.15f).SetEase(Ease.Linear).OnComplete(TweenClose).SetDelay(0.75f);
-        rightRectangle.transform.DOMoveX(rightOpenPos.x, 0.15f).SetEase(Ease.Linear).SetDelay(0.75f);
+        // Only the left tween chains the next step, and the right one uses the same timing to stay
+        // in step.
+        leftRectangle.transform.DOLocalMoveX(leftOpenPos.x, 0.15f).SetEase(Ease.Linear).OnComplete(TweenClose).SetDelay(0.75f);
+        rightRectangle.transform.DOLocalMoveX(rightOpenPos.x, 0.15f).SetEase(Ease.Linear).SetDelay(0.75f);
     }
 
     void TweenClose(){
-        leftRectangle.transform.DOMoveX(leftClosePos.x, 0.15f).SetEase(Ease.Linear).OnComplete(TweenOpen).SetDelay(0.75f);
-        rightRectangle.transform.DOMoveX(rightClosePos.x, 0.15f).SetEase(Ease.Linear).SetDelay(0.75f);
+        leftRectangle.transform.DOLocalMoveX(leftClosePos.x, 0.15f).SetEase(Ease.Linear).OnComplete(TweenOpen).SetDelay(0.75f);
+        rightRectangle.transform.DOLocalMoveX(rightClosePos.x, 0.15f).SetEase(Ease.Linear).SetDelay(0.75f);
     }
     // Update is called once per frame
     void Update()

@@ -101,6 +101,18 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void ADoorPatternSwingsAboutWhereItIsPlaced()
+    {
+        Program.Start("Main");
+        Do("wait 0.1");
+        var door = ((GameObject)Object.Instantiate(One<PatternController>().pattern6Prefab)).GetComponent<Pattern_6>();
+        door.transform.position = new Vector3(1f, 5f, 0f);
+        Do("wait 1");
+        Assert.Equal(-1f, door.leftRectangle.transform.localPosition.x, 3);
+        Assert.Equal(2f, door.rightRectangle.transform.position.x, 3);
+    }
+
+    [Fact]
     public void ScoreBanksHeightAboveOnGoingBelowAndHeightBelowOnRisingAbove()
     {
         Program.Start("Main");
