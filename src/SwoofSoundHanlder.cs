@@ -52,8 +52,7 @@ public class SwoofSoundHanlder : MonoBehaviour
 	{
         if (centerObject != null)
         {
-            // Only no ads and costumes can be owned; for other items the button keeps its last
-            // state.
+            // Only no ads and costumes can be owned; other items can always be bought.
             if (centerObject.GetComponent<ShopItem>().shopItemType == ShopItemType.noads)
             {
                 if (GameCore.Game.IsAdsRemoved())
@@ -75,6 +74,10 @@ public class SwoofSoundHanlder : MonoBehaviour
                 {
                     buyButton.SetActive(true);
                 }
+            }
+            else
+            {
+                buyButton.SetActive(true);
             }
         }
 
