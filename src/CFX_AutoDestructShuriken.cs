@@ -19,7 +19,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
             yield return new WaitForSeconds(0.5f);
             // Passing true also counts child particle systems, so the object stays until every one
             // of them has finished.
-            if(!particleSystem.IsAlive(true))
+            if(!GetComponent<ParticleSystem>().IsAlive(true))
             {
                 if(OnlyDeactivate)
                 {

@@ -115,7 +115,7 @@ public class EndScoreController : MonoBehaviour
 	{
 		newRecordParticleEffect.SetActive(true);
 		// Sorting order 20 draws the particles above the score sprites.
-		newRecordParticleEffect.GetComponent<ParticleSystem>().renderer.sortingOrder = 20;
+		newRecordParticleEffect.GetComponent<Renderer>().sortingOrder = 20;
 		
 		SoundAndMusicController.PlaySFX(SFX.newrecord);
 	}

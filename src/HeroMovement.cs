@@ -166,7 +166,7 @@ public class HeroMovement : MonoBehaviour
 
         while(--counter >= 0)
         {
-            Camera camera = guiCameras[counter].camera;
+            Camera camera = guiCameras[counter].GetComponent<Camera>();
 
             Ray guiRay = camera.ScreenPointToRay(inputPosition);
             if(Physics.Raycast(guiRay, Mathf.Infinity, guiLayerMask))

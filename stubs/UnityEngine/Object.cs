@@ -126,10 +126,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-
         /// <summary>Called when the component becomes active in the hierarchy.</summary>
         internal virtual void Activated() { }
     }
