@@ -171,7 +171,7 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 		}
 	}
 
-	private void Destroy()
+	private void OnDestroy()
 	{
 		centerOnChild.onCenter -= OnHandleCenterOn;
 	}

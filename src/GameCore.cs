@@ -74,7 +74,8 @@ public class GameCore : MonoBehaviour {
         
         #region EDITOR AND PLAYERS
         if (Application.platform == RuntimePlatform.OSXWebPlayer || Application.platform == RuntimePlatform.WindowsPlayer
-            || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsWebPlayer) {
+            || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsWebPlayer
+            || Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer) {
             tk2dSystem.CurrentPlatform = "1x";
         }
         #endregion

@@ -60,11 +60,11 @@ public class Pattern_9_Handler : MonoBehaviour
 			}
 			if (leftRectangle != null)
 			{
-				TweenOpenLeft();
+				TweenCloseLeft();
 			}
 			if (rightRectangle != null)
 			{
-				TweenOpenRight();
+				TweenCloseRight();
 			}
 		}
 		else
@@ -79,11 +79,11 @@ public class Pattern_9_Handler : MonoBehaviour
 			}
 			if (leftRectangle != null)
 			{
-				TweenCloseLeft();
+				TweenOpenLeft();
 			}
 			if (rightRectangle != null)
 			{
-				TweenCloseRight();
+				TweenOpenRight();
 			}
 		}
 	}

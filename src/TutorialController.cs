@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Loops the hold-down hint while enabled. Each tween's OnComplete starts the opposite tween, so
-/// the finger, caption and circle loops never stop on their own.
+/// the finger, caption and circle loops never stop on their own; disabling kills them.
 /// </summary>
 public class TutorialController : MonoBehaviour {
 
@@ -36,6 +36,12 @@ public class TutorialController : MonoBehaviour {
         TweenUpHoldDownFingerCaption();
         RotateAroundDown();
         TweenUpDashedCircle();
+    }
+
+    void OnDisable() {
+        HoldDownFinger.transform.DOKill();
+        HoldDownFingerCaption.transform.DOKill();
+        DashedCircle.transform.DOKill();
     }
 
     /* ------------------------ START HOLD DOWN FINGER ------------------------ */
@@ -71,7 +77,7 @@ public class TutorialController : MonoBehaviour {
     }
 
     void RotateAroundDown() {
-        DashedCircle.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        DashedCircle.transform.localRotation = Quaternion.Euler(0, 0, 180);
         DashedCircle.transform.DOLocalRotate(new Vector3(0, 0, 0), 2).OnComplete(RotateAroundUp).SetEase(Ease.Linear);
     }
 

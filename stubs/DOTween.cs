@@ -39,6 +39,12 @@ namespace DG.Tweening
         public Tween SetDelay(float value) { delay = value; return this; }
         public Tween OnComplete(TweenCallback action) { onComplete = action; return this; }
 
+        /// <summary>Stops the target's tweens where they are, with no OnComplete.</summary>
+        internal static void Kill(UnityEngine.Object target)
+        {
+            foreach (Tween tween in running) if (ReferenceEquals(tween.target, target)) tween.target = null;
+        }
+
         internal abstract void Begin();
         internal abstract void Apply(float t);
 
@@ -120,9 +126,9 @@ namespace DG.Tweening
             return Run(t, duration, () => t.localPosition, v => t.localPosition = v, (s, k) => new Vector3(s.x, s.y + (to - s.y) * k, s.z));
         }
 
-        public static Tweener DOMoveX(this Transform t, float to, float duration)
+        public static void DOKill(this Transform t)
         {
-            return Run(t, duration, () => t.position, v => t.position = v, (s, k) => new Vector3(s.x + (to - s.x) * k, s.y, s.z));
+            Tween.Kill(t);
         }
 
         /// <summary>Each angle takes the shorter way round.</summary>

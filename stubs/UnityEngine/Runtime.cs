@@ -84,7 +84,7 @@ namespace UnityEngine
         public static float dpi { get; set; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, OSXEditor, OSXPlayer, OSXWebPlayer, WindowsWebPlayer, IPhonePlayer, Android }
 
     public static class Application
     {
