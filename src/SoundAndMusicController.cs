@@ -49,7 +49,8 @@ public class SoundAndMusicController : MonoBehaviour {
 	}
     void Awake()
     {
-        // A later duplicate destroys only this component and leaves its GameObject in place.
+        // A later duplicate destroys this component here, and the search below destroys its
+        // GameObject too.
         if (instance)
         {
             Destroy(this);
