@@ -240,6 +240,7 @@ public class JobTests : Play
         foreach ((string pack, int gems) in new[] { ("smallPack", 200), ("mediumPack", 1200), ("largePack", 4200) })
         {
             Do("center " + pack, "click ShopItemController OnClick");
+            Assert.True(One<SwoofSoundHanlder>().buyButton.activeSelf);
             Assert.Equal(gems, Game.Gems);
         }
         Do("wait 4");
