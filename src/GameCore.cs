@@ -96,10 +96,10 @@ public class GameCore : MonoBehaviour {
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
             // Screen size in inches. A diagonal of 6 or more counts as a tablet. For example,
             // 1080x1920 at 440 dpi gives 2.45 x 4.36 in, about 5.0, so not a tablet.
-            float width = ((float)Screen.width) / Screen.dpi;
-            float height = ((float)Screen.height) / Screen.dpi;
-            double aspect = Mathf.Sqrt(Mathf.Pow(width, 2) + Mathf.Pow(height, 2));
-            if (aspect >= 6.0) {
+            float width = Screen.width / Screen.dpi;
+            float height = Screen.height / Screen.dpi;
+            double diagonal = Mathf.Sqrt(Mathf.Pow(width, 2) + Mathf.Pow(height, 2));
+            if (diagonal >= 6.0) {
                 return true;
             }
             else {
@@ -117,8 +117,7 @@ public class GameCore : MonoBehaviour {
         // set back to false.
         if (!GameAlreadyStarted)
         {
-            IGame game = GameCore.Game;
-            game.IsGameOver = false;
+            GameCore.Game.IsGameOver = false;
             GameAlreadyStarted = true;
         }
     }
