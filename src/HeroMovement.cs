@@ -330,9 +330,6 @@ public class HeroMovement : MonoBehaviour
 
     void FollowMouse() 
     {
-        Vector2 movement = new Vector2(targetPos.x, targetPos.y);
-        Vector2 heroPosition = new Vector2(this.transform.position.x, this.transform.position.y);
-
         if (isOkToMove)
         {
             // The hero sits 0.9 world units above the input point.
