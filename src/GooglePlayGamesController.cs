@@ -82,9 +82,8 @@ public class GooglePlayGamesController : MonoBehaviour
 
     public static void PostScoreToLeaderboard(int score, Action callback = null)
     {
-        long s = Convert.ToInt64(score);
         // The score goes to the inspector-set leaderboard, and the callback ignores success.
-        Social.ReportScore(s, LeaderboardID, (bool success) =>
+        Social.ReportScore(score, LeaderboardID, (bool success) =>
         {
             if (callback != null)
             {
