@@ -49,9 +49,9 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		foreach (Transform item in base.gameObject.transform)
 		{
-			CostumeItem component = item.gameObject.GetComponent<CostumeItem>();
+			CostumeItem costumeItem = item.gameObject.GetComponent<CostumeItem>();
 			// Every item is assumed to have a CostumeItem; a child without one throws here.
-			if (component.isEquipped)
+			if (costumeItem.isEquipped)
 			{
 				centerOnChild.CenterOn(item);
 			}
@@ -67,15 +67,15 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 	private void OnHandleCenterOn(GameObject centerObject)
 	{
 		centeredObject = centerObject;
-		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
+		CostumeItem costumeItem = centeredObject.GetComponent<CostumeItem>();
 		// All particles are hidden first so only the centred item's particle stays on.
 		HideAllParticles();
 		UpdateBuyButtonDisplay();
 		UpdateDisplayEquipOrNotEquiped();
 		UpdateTextDisplay(centerObject);
-		if (component.particle != null)
+		if (costumeItem.particle != null)
 		{
-			component.particle.SetActive(value: true);
+			costumeItem.particle.SetActive(value: true);
 		}
 		if (isOkToPlaySFX)
 		{
@@ -85,11 +85,11 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 
 	private void UpdateBuyButtonDisplay()
 	{
-		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
-		if (!GameCore.Game.IsCostumeUnlocked(component.costume))
+		CostumeItem costumeItem = centeredObject.GetComponent<CostumeItem>();
+		if (!GameCore.Game.IsCostumeUnlocked(costumeItem.costume))
 		{
 			buyButton.SetActive(value: true);
-			buyButtonLabel.text = $"{component.gemCost}";
+			buyButtonLabel.text = $"{costumeItem.gemCost}";
 		}
 		else
 		{
@@ -99,16 +99,16 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 
 	private void UpdateDisplayEquipOrNotEquiped()
 	{
-		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
-		if (component.isEquipped)
+		CostumeItem costumeItem = centeredObject.GetComponent<CostumeItem>();
+		if (costumeItem.isEquipped)
 		{
 			useButton.SetActive(value: false);
 			equippedIcon.SetActive(value: true);
-			component.spiralIcon.SetActive(value: true);
+			costumeItem.spiralIcon.SetActive(value: true);
 		}
 		else
 		{
-			if (GameCore.Game.IsCostumeUnlocked(component.costume))
+			if (GameCore.Game.IsCostumeUnlocked(costumeItem.costume))
 			{
 				useButton.SetActive(value: true);
 			}
@@ -117,7 +117,7 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 				useButton.SetActive(value: false);
 			}
 			equippedIcon.SetActive(value: false);
-			component.spiralIcon.SetActive(value: false);
+			costumeItem.spiralIcon.SetActive(value: false);
 		}
 	}
 
@@ -132,24 +132,24 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 
 	public void OnUseCostume()
 	{
-		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
-		GameCore.Game.CostumeEquipped = component.costume;
+		CostumeItem costumeItem = centeredObject.GetComponent<CostumeItem>();
+		GameCore.Game.CostumeEquipped = costumeItem.costume;
 		UpdateDisplayEquipOrNotEquiped();
 		SoundAndMusicController.PlaySFX(SFX.use);
 	}
 
 	public void OnBuyCostume()
 	{
-		CostumeItem component = centeredObject.GetComponent<CostumeItem>();
+		CostumeItem costumeItem = centeredObject.GetComponent<CostumeItem>();
 		// Gems are checked before spending, so a costume costing exactly the current gems can be
 		// bought, leaving zero.
-		if (GameCore.Game.Gems >= component.gemCost)
+		if (GameCore.Game.Gems >= costumeItem.gemCost)
 		{
-			GameCore.Game.ReduceGems(component.gemCost);
-			GameCore.Game.UnlockCostume(component.costume);
+			GameCore.Game.ReduceGems(costumeItem.gemCost);
+			GameCore.Game.UnlockCostume(costumeItem.costume);
 			// Buying also equips, which raises OnCostumeChanged so items refresh isEquipped before
 			// the display update below reads it.
-			GameCore.Game.CostumeEquipped = component.costume;
+			GameCore.Game.CostumeEquipped = costumeItem.costume;
 			UpdateBuyButtonDisplay();
 			UpdateDisplayEquipOrNotEquiped();
 			buyButtonParticle.SetActive(value: true);
@@ -157,11 +157,11 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 			SoundAndMusicController.PlaySFX(SFX.buy_click);
 			if (Application.platform == RuntimePlatform.Android)
 			{
-				GoogleAnalyticsTrackerScript.GoogleAnalytics.LogEvent("Android:CostumeShop", $"BoughtCostume:{component.costume}", "usingGem", component.gemCost);
+				GoogleAnalyticsTrackerScript.GoogleAnalytics.LogEvent("Android:CostumeShop", $"BoughtCostume:{costumeItem.costume}", "usingGem", costumeItem.gemCost);
 			}
 			else
 			{
-				GoogleAnalyticsTrackerScript.GoogleAnalytics.LogEvent("IOS:CostumeShop", $"BoughtCostume:{component.costume}", "usingGem", component.gemCost);
+				GoogleAnalyticsTrackerScript.GoogleAnalytics.LogEvent("IOS:CostumeShop", $"BoughtCostume:{costumeItem.costume}", "usingGem", costumeItem.gemCost);
 			}
 		}
 		else
@@ -195,10 +195,9 @@ public class CostumeEquipBuyUseController : MonoBehaviour
 
 	private void HideAllParticles()
 	{
-		GameObject[] array = particles;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject particle in particles)
 		{
-			gameObject.SetActive(value: false);
+			particle.SetActive(value: false);
 		}
 	}
 }
