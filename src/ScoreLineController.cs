@@ -67,10 +67,9 @@ public class ScoreLineController : MonoBehaviour
 	{
 		if (collisionObject.gameObject.tag == "Player" && !isAlreadyEntered && !GameCore.Game.IsGameOver)
 		{
-			// Range with int bounds excludes the upper one, so num is 1 to 4 and 4 falls to
+			// Range with int bounds excludes the upper one, so the roll is 1 to 4 and 4 falls to
 			// default, giving blue two chances in four.
-			int num = UnityEngine.Random.Range(1, 5);
-			switch (num)
+			switch (UnityEngine.Random.Range(1, 5))
 			{
 			case 1:
 				particle_blue.SetActive(value: true);
