@@ -79,12 +79,12 @@ public class BackgroundController : MonoBehaviour
 		background2_2.transform.localPosition = new Vector2(background2_2.transform.localPosition.x, background2_2.transform.localPosition.y - (gameSpeed + 2f) * Time.deltaTime);
 		// Layer 2 tiles wrap from below y = -13.3528 back to 17.2495, each independently of the
 		// other.
-		float num = -13.3528f;
-		if (background2_1.transform.localPosition.y <= num)
+		float wrapY = -13.3528f;
+		if (background2_1.transform.localPosition.y <= wrapY)
 		{
 			ResetBGPosition2(background2_1, 1);
 		}
-		if (background2_2.transform.localPosition.y <= num)
+		if (background2_2.transform.localPosition.y <= wrapY)
 		{
 			ResetBGPosition2(background2_2, 2);
 		}
