@@ -137,21 +137,21 @@ public class GameScoreController : MonoBehaviour {
     void HandleScoreLine(int currentScore) {
         // A line appears when score + 40 is a nonzero multiple of 100: score 60 gives 100, score
         // 160 gives 200. previousScore prevents duplicates while the distance lingers.
-        int rr = currentScore + 40;
-        if (rr % 100f == 0 && rr != 0 && previousScore != rr) {
+        int lineScore = currentScore + 40;
+        if (lineScore % 100f == 0 && lineScore != 0 && previousScore != lineScore) {
             GameObject scoreLineHolder = (GameObject)Instantiate(scoreLineHolderPrefab);
             // Spawned 10 units above the hero.
             scoreLineHolder.transform.position = new Vector3(0f, GameCore.Hero.gameObject.transform.localPosition.y + 10f, 0f);
-            scoreLineHolder.GetComponent<ScoreLineController>().score = rr;
-            previousScore = rr;
+            scoreLineHolder.GetComponent<ScoreLineController>().score = lineScore;
+            previousScore = lineScore;
         }
 
         // Shown at most once per component, and never while no best score is stored (0).
-        if (rr >= GameCore.Game.BestScore && GameCore.Game.BestScore != 0 && previousScore2 != rr && isBestScoreLineShown == false) {
+        if (lineScore >= GameCore.Game.BestScore && GameCore.Game.BestScore != 0 && previousScore2 != lineScore && isBestScoreLineShown == false) {
             GameObject scoreLineHolder = (GameObject)Instantiate(bestScoreLineHolderPrefab);
             scoreLineHolder.transform.position = new Vector3(0f, GameCore.Hero.gameObject.transform.localPosition.y + 10f, 0f);
             isBestScoreLineShown = true;
-            previousScore2 = rr;
+            previousScore2 = lineScore;
         }
     }
 
