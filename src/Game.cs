@@ -37,7 +37,7 @@ public class Game : IGame {
         // GetInt returns 0 for a missing key, so a fresh install takes this branch.
         if (PlayerPrefs.GetInt("HasData") != 1) {
             Debug.Log("CREATING NEW DATA!");
-            PlayerPrefs.SetInt("Costume", 14);
+            PlayerPrefs.SetInt("Costume", (int)Costume.white);
             costume = Costume.white;
             // Reads GameCore.Hero, which requires GameCore's instance to be assigned before this
             // constructor runs.
