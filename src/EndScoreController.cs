@@ -104,8 +104,7 @@ public class EndScoreController : MonoBehaviour
 		// finish.
 		newRecord.transform.localScale = new Vector3(6, 6, 6);
 		
-		Tween tween = newRecord.transform.DOScale(new Vector3(1, 1, 1), 0.55f);
-		tween.OnComplete(ActivateParticle);
+		newRecord.transform.DOScale(new Vector3(1, 1, 1), 0.55f).OnComplete(ActivateParticle);
 
 		newRecord.GetComponent<TweenAlpha>().ResetToBeginning();
 		newRecord.GetComponent<TweenAlpha>().Play();

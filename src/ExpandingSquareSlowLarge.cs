@@ -18,7 +18,6 @@ public class ExpandingSquareSlowLarge : MonoBehaviour
 
 	private void Expand()
 	{
-		Tween tween = base.transform.DOScale(new Vector3(2.2f, 2.2f, 2.2f), speed).SetDelay(1f);
-		tween.SetEase(Ease.Linear);
+		base.transform.DOScale(new Vector3(2.2f, 2.2f, 2.2f), speed).SetDelay(1f).SetEase(Ease.Linear);
 	}
 }
