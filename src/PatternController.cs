@@ -190,7 +190,7 @@ public class PatternController : MonoBehaviour {
     {
         //Random Pattern
         int value = Random.Range(1, 9);
-        bool hasRand = false;
+        bool hasPosition = false;
         GameObject newPattern = null;
 
         // A roll equal to the last one recurses and rolls again until it differs. With 8 possible
@@ -212,19 +212,19 @@ public class PatternController : MonoBehaviour {
             case 1:
                 newPattern = (GameObject)Instantiate(pattern1Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.3f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 2:
                 newPattern = (GameObject)Instantiate(pattern12Prefab);
                 newPattern.transform.position = new Vector3(0f, 8.2f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 3:
                 newPattern = (GameObject)Instantiate(pattern13Prefab);
                 newPattern.transform.position = new Vector3(0f, -0.21f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 4:
@@ -235,30 +235,30 @@ public class PatternController : MonoBehaviour {
             case 5:
                 newPattern = (GameObject)Instantiate(pattern6Prefab);
                 newPattern.transform.position = new Vector3(0f, 9f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 6:
                 newPattern = (GameObject)Instantiate(pattern4Prefab);
                 newPattern.transform.position = new Vector3(0f, 9.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 7:
                 newPattern = (GameObject)Instantiate(pattern2Prefab);
                 newPattern.transform.position = new Vector3(0f, 7.8f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 8:
                 newPattern = (GameObject)Instantiate(pattern35Prefab);
                 newPattern.transform.position = new Vector3(0f, 9.2f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
         }
 
         // Layouts without their own height are placed at y = 11.
-        if(!hasRand)
+        if(!hasPosition)
         {
             newPattern.transform.position = new Vector3(0f, 11f, 0f);
         }
@@ -272,7 +272,7 @@ public class PatternController : MonoBehaviour {
     {
         //Random Pattern
         int value = Random.Range(1, 12);
-        bool hasRand = false;
+        bool hasPosition = false;
         GameObject newPattern = null;
 
         // This reroll works like the one in Tier1. With 11 values, a repeat comes up about once in
@@ -293,13 +293,13 @@ public class PatternController : MonoBehaviour {
             case 1:
                 newPattern = (GameObject)Instantiate(pattern16Prefab);
                 newPattern.transform.position = new Vector3(0f, 13.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 2:
                 newPattern = (GameObject)Instantiate(pattern17Prefab);
                 newPattern.transform.position = new Vector3(0f, 9.7f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 3:
@@ -309,19 +309,19 @@ public class PatternController : MonoBehaviour {
             case 4:
                 newPattern = (GameObject)Instantiate(pattern11Prefab);
                 newPattern.transform.position = new Vector3(0f, 8.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 5:
                 newPattern = (GameObject)Instantiate(pattern14Prefab);
                 newPattern.transform.position = new Vector3(0f, 0f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 6:
                 newPattern = (GameObject)Instantiate(pattern15Prefab);
                 newPattern.transform.position = new Vector3(0f, 8.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
 
@@ -332,29 +332,29 @@ public class PatternController : MonoBehaviour {
             case 8:
                 newPattern = (GameObject)Instantiate(pattern5Prefab);
                 newPattern.transform.position = new Vector3(0f, 8f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 9:
                 newPattern = (GameObject)Instantiate(pattern19Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 10:
                 newPattern = (GameObject)Instantiate(pattern22Prefab);
                 newPattern.transform.position = new Vector3(0f, 7f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 11:
                 newPattern = (GameObject)Instantiate(pattern27Prefab);
                 newPattern.transform.position = new Vector3(0f, 0f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
         }
 
-        if(!hasRand)
+        if(!hasPosition)
         {
             newPattern.transform.position = new Vector3(0f, 11f, 0f);
         }
@@ -366,7 +366,7 @@ public class PatternController : MonoBehaviour {
     {
         //Random Pattern
         int value = Random.Range(1, 13);
-        bool hasRand = false;
+        bool hasPosition = false;
         GameObject newPattern = null;
 
         // This reroll works like the one in Tier1. With 12 values, a repeat comes up about once in
@@ -387,77 +387,77 @@ public class PatternController : MonoBehaviour {
             case 1:
                 newPattern = (GameObject)Instantiate(pattern8Prefab);
                 newPattern.transform.position = new Vector3(0f, 18f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 2:
                 newPattern = (GameObject)Instantiate(pattern9Prefab);
                 newPattern.transform.position = new Vector3(0f, 7.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 3:
                 newPattern = (GameObject)Instantiate(pattern18Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.8f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 4:
                 newPattern = (GameObject)Instantiate(pattern20Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.8f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 5:
                 newPattern = (GameObject)Instantiate(pattern21Prefab);
                 newPattern.transform.position = new Vector3(0f, 10f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 6:
                 newPattern = (GameObject)Instantiate(pattern23Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 7:
                 newPattern = (GameObject)Instantiate(pattern24Prefab);
                 newPattern.transform.position = new Vector3(0f, 7.7f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 8:
                 newPattern = (GameObject)Instantiate(pattern25Prefab);
                 newPattern.transform.position = new Vector3(0f, 6.5f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 9:
                 newPattern = (GameObject)Instantiate(pattern26Prefab);
                 newPattern.transform.position = new Vector3(0f, 10f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 10:
                 newPattern = (GameObject)Instantiate(pattern28Prefab);
                 newPattern.transform.position = new Vector3(0f, 0f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 11:
                 newPattern = (GameObject)Instantiate(pattern29Prefab);
                 newPattern.transform.position = new Vector3(0f, 9f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 12:
                 newPattern = (GameObject)Instantiate(pattern31Prefab);
                 newPattern.transform.position = new Vector3(0f, 9f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
         }
 
-        if(!hasRand)
+        if(!hasPosition)
         {
             newPattern.transform.position = new Vector3(0f, 11f, 0f);
         }
@@ -469,7 +469,7 @@ public class PatternController : MonoBehaviour {
     {
         //Random Pattern
         int value = Random.Range(1, 7);
-        bool hasRand = false;
+        bool hasPosition = false;
         GameObject newPattern = null;
 
         // Every case sets its own height, so the y = 11 default does not apply here.
@@ -478,41 +478,41 @@ public class PatternController : MonoBehaviour {
             case 1:
                 newPattern = (GameObject)Instantiate(pattern30Prefab);
                 newPattern.transform.position = new Vector3(0f, 14f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 2:
                 newPattern = (GameObject)Instantiate(pattern32Prefab);
                 newPattern.transform.position = new Vector3(0f, 9f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 3:
                 newPattern = (GameObject)Instantiate(pattern33Prefab);
                 newPattern.transform.position = new Vector3(0f, 8f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 4:
                 newPattern = (GameObject)Instantiate(pattern34Prefab);
                 newPattern.transform.position = new Vector3(0f, 7f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 5:
                 newPattern = (GameObject)Instantiate(pattern36Prefab);
                 newPattern.transform.position = new Vector3(0f, 9.2f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
 
             case 6:
                 newPattern = (GameObject)Instantiate(pattern37Prefab);
                 newPattern.transform.position = new Vector3(0f, 9.4f, 0f);
-                hasRand = true;
+                hasPosition = true;
                 break;
         }
 
-        if(!hasRand)
+        if(!hasPosition)
         {
             newPattern.transform.position = new Vector3(0f, 11f, 0f);
         }
